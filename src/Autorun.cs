@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using System.Threading;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using Obrotro.Console.Common;
 using Obrotro.Console.CommonControls;
 using Obrotro.MetaInstaller;

@@ -1,0 +1,6 @@
+namespace Obrotro.Console.Common
+{
+    public interface ICommonLog
+    {
+    }
+}

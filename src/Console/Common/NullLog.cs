@@ -1,0 +1,7 @@
+namespace Obrotro.Console.Common
+{
+    // The log that keeps nothing.
+    public class NullLog : ICommonLog
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Obrotro.MetaInstaller
+{
+    public enum ProductName
+    {
+        Server
+    }
+}
