@@ -11,7 +11,7 @@ namespace Obrotro.MetaInstaller
         {
             var container = InstallationEnvironment.Container;
             var path = Path.Combine(Path.GetTempPath(), container.Resolve<string>("ShortName") + "_" + name + ".log");
-            File.AppendAllText(path, string.Format("{0:u} {1} {2}{3}", DateTime.Now, name, container.Resolve<string>("Version"), Environment.NewLine));
+            File.AppendAllText(path, string.Format("{0:yyyy-MM-dd HH:mm:ss} {1} {2}{3}", DateTime.Now, name, container.Resolve<string>("Version"), Environment.NewLine));
         }
     }
 }
