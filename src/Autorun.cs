@@ -106,7 +106,7 @@ namespace Obrotro.MetaInstaller.AutoRun
                             {
                                 _welcomeWindow = new WelcomeWindow(new AutoRunViewModel());
 
-                                (_welcomeWindow as FrameworkElement).Loaded += (sender, args) =>
+                                _welcomeWindow.Loaded += (sender, args) =>
                                 {
                                     _splashScreen.Close(TimeSpan.Zero);
                                 };
