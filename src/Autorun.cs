@@ -26,7 +26,7 @@ namespace Obrotro.MetaInstaller.AutoRun
             InstallationEnvironment.Manager = new InstallationManager(ProductName.Server);
 
             // check to see if an accessibility option like High Contrast is enabled that defines window color scheme
-            if (SystemParameters.HighContrast == true)
+            if (SystemParameters.HighContrast)
             {
                 // check to see if the High Contrast feature is set to use high contrast colors with white background
                 string fullPath;
@@ -42,12 +42,12 @@ namespace Obrotro.MetaInstaller.AutoRun
                 }
 
                 // create instance of System.Windows.SplashScreen
-                _splashScreen = new SplashScreen(System.Reflection.Assembly.GetAssembly(typeof(MetaInstallerApplication)), fullPath);
+                _splashScreen = new SplashScreen(Assembly.GetAssembly(typeof(MetaInstallerApplication)), fullPath);
             }
             else
             {
                 // create instance of System.Windows.SplashScreen
-                _splashScreen = new SplashScreen(System.Reflection.Assembly.GetAssembly(typeof(MetaInstallerApplication)), @"Resources/Loader_h32bit_520x300_v75_Modern.png");
+                _splashScreen = new SplashScreen(Assembly.GetAssembly(typeof(MetaInstallerApplication)), @"Resources/Loader_h32bit_520x300_v75_Modern.png");
             }
 
             // Passing false leaves the splash open until a window closes it explicitly; nothing
