@@ -122,9 +122,9 @@ namespace Obrotro.MetaInstaller.AutoRun
                                 // In this branch the splash closes and the view model becomes
                                 // visible only once the view model reports ready with true. A
                                 // false report leaves the splash showing.
-                                viewModel.AutoRunReadyEventHandler += b =>
+                                viewModel.AutoRunReadyEventHandler += ready =>
                                 {
-                                    if (b && autorunWnd.Dispatcher != null)
+                                    if (ready && autorunWnd.Dispatcher != null)
                                     {
                                         // The ready event may be raised off the UI thread, so
                                         // closing the splash and changing visibility are
